@@ -54,6 +54,11 @@ public static class Program
                     var view = GameObject.Find("Main Camera").GetComponent<Camera>().rect;
                     Console.WriteLine("Screen " + Screen.width + "x" + Screen.height + (Screen.fullScreen ? " fullscreen" : " windowed")
                         + ", view " + view.x + " " + view.y + " " + view.width + " " + view.height);
+                    var playing = new System.Collections.Generic.List<string>();
+                    foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
+                        if (source.isPlaying)
+                            playing.Add(source.clip.name + " " + source.volume.ToString("0.00", CultureInfo.InvariantCulture));
+                    Console.WriteLine("Playing: " + string.Join(", ", playing));
                     Show(GameObject.Find("Canvas").transform);
                     break;
                 default:
