@@ -74,8 +74,8 @@ public class SoundController : SingletonMono<SoundController> {
 	/// </summary>
 	void RunMusic() {
 		if ( currentMusicVolume > targetMusicVolume ) {
-			currentMusicVolume += Time.deltaTime * 0.3f;
-			currentMusicVolume = Mathf.Min( targetMusicVolume, currentMusicVolume );
+			currentMusicVolume -= Time.deltaTime * 0.3f;
+			currentMusicVolume = Mathf.Max( targetMusicVolume, currentMusicVolume );
 		} else if ( currentMusicVolume < targetMusicVolume ) {
 			currentMusicVolume += Time.deltaTime * 0.3f;
 			currentMusicVolume = Mathf.Max( 0, currentMusicVolume );
