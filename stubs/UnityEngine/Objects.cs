@@ -85,7 +85,9 @@ namespace UnityEngine
         {
             this.name = name;
             Host.objects.Add(this);
-            transform = AddComponent<Transform>();
+            transform = new Transform { gameObject = this };
+            components.Add(transform);
+            Host.components.Add(transform);
         }
 
         public Transform transform { get; private set; }
