@@ -245,6 +245,7 @@ public class JobTests
         Host.Press(Game.Find("End Call"));
         Host.Wait(5.5f);
         Assert.Null(Game.Find("Next"));
+        Assert.True(Game.Played("Voice Chat Complete Dissatisfied"));
         Assert.True(Game.Played("Voice Bad Job"));
         Assert.True(Game.Played("Tech Neck Death"));
         Host.Wait(12);
