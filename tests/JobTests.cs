@@ -326,6 +326,7 @@ public class JobTests
         distortion.intensity = 2000;
         Host.Step();
         Assert.Equal(2, material.GetFloat("_Intensity"), 4);
+        Assert.Equal("Distortion", material.GetTexture("_DistortionTexture").name);
         Assert.Equal(scroll + 0.5f / 1000, material.GetFloat("_yOffset"), 5);
 
         var interference = camera.GetComponent<InterferenceEffect>();

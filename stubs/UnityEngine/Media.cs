@@ -91,9 +91,8 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
 
-        public Shader shader { get; private set; }
         public Color color { get; set; }
 
         public void SetFloat(string property, float value) { floats[property] = value; }
