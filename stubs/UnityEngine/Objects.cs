@@ -31,11 +31,6 @@ namespace UnityEngine
             var go = obj as GameObject;
             if (go != null)
                 go.Kill();
-            else if (obj is Component)
-            {
-                obj.destroyed = true;
-                ((Component)obj).gameObject.components.Remove((Component)obj);
-            }
         }
 
         public static Object FindObjectOfType(System.Type type)
