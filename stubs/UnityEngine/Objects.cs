@@ -55,10 +55,7 @@ namespace UnityEngine
         {
             var source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            var wasBuilding = Host.building;
-            Host.building = true;
             var clone = GameObject.CloneTree(source, map);
-            Host.building = wasBuilding;
             foreach (var pair in map)
                 Host.CopyFields(pair.Key, pair.Value, map);
             clone.name = source.name + "(Clone)";
@@ -80,9 +77,16 @@ namespace UnityEngine
         {
             this.name = name;
             Host.objects.Add(this);
-            transform = new Transform { gameObject = this };
-            components.Add(transform);
-            Host.components.Add(transform);
+            transform = Attach(new Transform());
+        }
+
+        /// <summary>Adds a component to this object without waking it.</summary>
+        internal T Attach<T>(T c) where T : Component
+        {
+            c.gameObject = this;
+            components.Add(c);
+            Host.components.Add(c);
+            return c;
         }
 
         public Transform transform { get; private set; }
@@ -110,10 +114,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var c = new T();
-            c.gameObject = this;
-            components.Add(c);
-            Host.components.Add(c);
+            var c = Attach(new T());
             if (!Host.building && activeInHierarchy)
                 Host.Wake(c);
             return c;
@@ -187,11 +188,7 @@ namespace UnityEngine
             {
                 if (c is Transform)
                     continue;
-                var copy = (Component)System.Activator.CreateInstance(c.GetType());
-                copy.gameObject = clone;
-                clone.components.Add(copy);
-                Host.components.Add(copy);
-                map[c] = copy;
+                map[c] = clone.Attach((Component)System.Activator.CreateInstance(c.GetType()));
             }
             foreach (var child in source.transform.children)
                 CloneTree(child.gameObject, map).transform.SetParent(clone.transform);
