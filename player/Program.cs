@@ -68,7 +68,7 @@ public static class Program
         }
     }
 
-    /// <summary>Prints each visible Text and Image below t, in order.</summary>
+    /// <summary>Prints each visible Text and Image below t, in order, each Image with its position.</summary>
     static void Show(Transform t)
     {
         var group = t.GetComponent<CanvasGroup>();
@@ -76,7 +76,8 @@ public static class Program
             return;
         var image = t.GetComponent<Image>();
         if (image != null && image.enabled)
-            Console.WriteLine("[" + t.name + (image.sprite != null ? " " + image.sprite.name : string.Empty) + "]");
+            Console.WriteLine("[" + t.name + (image.sprite != null ? " " + image.sprite.name : string.Empty)
+                + " at " + Math.Round(t.position.x) + " " + Math.Round(t.position.y) + "]");
         var text = t.GetComponent<Text>();
         if (text != null)
             Console.WriteLine(t.name + ": " + string.Join(" / ", text.text.Split('\n', StringSplitOptions.RemoveEmptyEntries)));

@@ -34,9 +34,7 @@ public class CallController : SingletonMono<CallController>
             for (var i = 0; i < transform.childCount; i++)
             {
                 transform.GetChild(i).gameObject.SetActive(true);
-                // A world position is assigned to localPosition here, and Update's target mixes
-                // the same two spaces.
-                transform.GetChild(i).localPosition = transform.position + Vector3.down * 200f;
+                transform.GetChild(i).localPosition = Vector3.down * 200f;
             }
         }
 
@@ -72,7 +70,7 @@ public class CallController : SingletonMono<CallController>
             var t = transform.GetChild(i);
             // Child i slides to i * spacing to the right, so once one is destroyed the rest close
             // up the gap.
-            t.localPosition = Vector3.Lerp(t.localPosition, transform.position + (Vector3.right * i * spacing), lerpSpeed);
+            t.localPosition = Vector3.Lerp(t.localPosition, Vector3.right * i * spacing, lerpSpeed);
         }
 	}
 }

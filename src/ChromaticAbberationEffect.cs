@@ -25,6 +25,13 @@ public class ChromaticAbberationEffect : EffectBase
 		}
 	}
 
+	// The hidden material is freed here and built again on next use.
+	void OnDisable()
+	{
+		if (shaderMaterial != null)
+			DestroyImmediate(shaderMaterial);
+	}
+
 	// Use this for initialization
 	void Start()
 	{

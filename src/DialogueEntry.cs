@@ -57,11 +57,9 @@ public class DialogueEntry : MonoBehaviour {
 
 
 
-		// Removing while counting up skips the element after each removed one; adjacent nulls need
-		// another pass on a later frame.
 		for ( int x = 0; x < responses. Count; x ++ ) {
 			if ( responses[x] == null ) {
-				responses.RemoveAt( x );
+				responses.RemoveAt( x -- );
 			}
 		}
 

@@ -27,6 +27,13 @@ public class DistortionEffect : EffectBase
         }
     }
 
+    // The hidden material is freed here and built again on next use.
+    void OnDisable()
+    {
+        if (shaderMaterial != null)
+            DestroyImmediate(shaderMaterial);
+    }
+
 	// Use this for initialization
 	void Start () 
 	{

@@ -26,6 +26,13 @@ public class ScreenWrapEffect : MonoBehaviour
         }
     }
 
+    // The hidden material is freed here and built again on next use.
+    void OnDisable()
+    {
+        if (shaderMaterial != null)
+            DestroyImmediate(shaderMaterial);
+    }
+
 
 	// Use this for initialization
 	void Start () 

@@ -78,7 +78,7 @@ public class SoundController : SingletonMono<SoundController> {
 			currentMusicVolume = Mathf.Max( targetMusicVolume, currentMusicVolume );
 		} else if ( currentMusicVolume < targetMusicVolume ) {
 			currentMusicVolume += Time.deltaTime * 0.3f;
-			currentMusicVolume = Mathf.Max( 0, currentMusicVolume );
+			currentMusicVolume = Mathf.Min( targetMusicVolume, currentMusicVolume );
 		}
 
 		music.audio.volume = currentMusicVolume;

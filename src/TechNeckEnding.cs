@@ -56,9 +56,8 @@ public class TechNeckEnding : GameEnding<TechNeckEnding> {
 		StartCoroutine(DistortionLarge() );
 
 		SoundController.Instance.musicPlaying = false;
-		// Both times are subtracted from the clip length; a negative result returns at once, and a
-		// null clip throws here.
-		yield return new WaitForSeconds(audio.audio.clip.length - deathTime - doorcloseTime );
+		// 11.5 s of the clip have passed, so this waits for the rest of it; a null clip throws here.
+		yield return new WaitForSeconds(audio.audio.clip.length - deathTime );
 		print("I told You I was coming!");
 
 		yield return new WaitForSeconds(10);

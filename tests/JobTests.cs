@@ -103,15 +103,15 @@ public class JobTests
         Assert.Equal("Call 1", Game.Text("Call Icon 1 Label"));
         Assert.Equal("Call 2", Game.Text("Call Icon 2 Label"));
         var first = Game.Get<Transform>("Call Icon 1");
-        Assert.Equal(calls.position.y - 200, first.localPosition.y);
+        Assert.Equal(calls.position.y - 200, first.position.y);
         Host.Wait(8);
-        Assert.Equal(calls.position.y, first.localPosition.y, 1);
-        Assert.Equal(60, Game.Get<Transform>("Call Icon 2").localPosition.x - first.localPosition.x, 1);
+        Assert.Equal(calls.position.y, first.position.y, 1);
+        Assert.Equal(60, Game.Get<Transform>("Call Icon 2").position.x - first.position.x, 1);
 
         Host.Press(Game.Find("Next"));
         Assert.Null(Game.Find("Call Icon 1"));
         Host.Wait(1);
-        Assert.Equal(calls.position.x, Game.Get<Transform>("Call Icon 2").localPosition.x, 1);
+        Assert.Equal(calls.position.x, Game.Get<Transform>("Call Icon 2").position.x, 1);
     }
 
     [Fact]
@@ -251,7 +251,7 @@ public class JobTests
         Host.Wait(12);
         Assert.NotNull(Game.Find("Blood"));
         Assert.False(SoundController.Instance.musicPlaying);
-        Host.Wait(17);
+        Host.Wait(19);
         Assert.Contains("SwitchOff", Game.Output.ToString());
         Assert.Equal(1, Game.Get<Image>("Cover").color.a);
         Assert.True(game == null);

@@ -31,6 +31,8 @@ namespace UnityEngine
             var go = obj as GameObject;
             if (go != null)
                 go.Kill();
+            else
+                obj.destroyed = true;
         }
 
         public static Object FindObjectOfType(System.Type type)
@@ -107,6 +109,9 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             var was = activeInHierarchy;
+            if (was && !value)
+                foreach (var c in Tree())
+                    Host.Disable(c);
             active = value;
             if (!was && activeInHierarchy && !Host.building)
                 Host.WakeTree(this);
@@ -173,6 +178,8 @@ namespace UnityEngine
                 return;
             foreach (var child in transform.children.ToArray())
                 child.gameObject.Kill();
+            foreach (var c in components)
+                Host.Disable(c);
             foreach (var c in components)
                 c.destroyed = true;
             destroyed = true;
@@ -246,7 +253,18 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        [SerializeField] bool on = true;
+
+        public bool enabled
+        {
+            get { return on; }
+            set
+            {
+                if (on && !value)
+                    Host.Disable(this);
+                on = value;
+            }
+        }
     }
 
     public class MonoBehaviour : Behaviour
