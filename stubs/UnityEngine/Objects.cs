@@ -109,7 +109,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             var was = activeInHierarchy;
-            if (was && !value)
+            if (!value)
                 foreach (var c in Tree())
                     Host.Disable(c);
             active = value;
@@ -179,9 +179,10 @@ namespace UnityEngine
             foreach (var child in transform.children.ToArray())
                 child.gameObject.Kill();
             foreach (var c in components)
+            {
                 Host.Disable(c);
-            foreach (var c in components)
                 c.destroyed = true;
+            }
             destroyed = true;
             transform.SetParent(null);
         }
